@@ -167,7 +167,10 @@ namespace inKrabble
 				&& game.ValidatePlay ((TrialPiece[]) 
 				trialpieces.ToArray (typeof (TrialPiece))))
 			{
+				// ValidatePlay took the tiles off again: score them on the board, then take them off
+				game.AutoFill ((TrialPiece[]) trialpieces.ToArray (typeof (TrialPiece)));
 				int score = game.CalculateScore ((TrialPiece[]) trialpieces.ToArray (typeof (TrialPiece)));
+				game.CancelMove ();
 				// Strictly greater, so the first move found wins a tie and a score of 0 is never
 				// kept.
 				if (score > bestscore)
