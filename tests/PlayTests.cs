@@ -69,15 +69,12 @@ namespace inKrabble.Tests {
 
 		// places a word and a letter apart, presses Play and expects it refused as said
 		static void Refused(Window w, string why, int row, int col, string word, int row2, int col2, string apart) {
-			string before = "";
-			for (int r=0; r<15; r++) before += w.Row(r);
+			char[,] before = (char[,])w.Board.Cells.Clone();
 			w.Place(row, col, word, true);
 			w.Place(row2, col2, apart, true);
 			Assert.Contains(why, w.Click("butPlay"));
 			Assert.Empty(w.Human.GetTrialPieces());
-			string after = "";
-			for (int r=0; r<15; r++) after += w.Row(r);
-			Assert.Equal(before, after);
+			Assert.Equal(before, w.Board.Cells);
 		}
 
 		[Fact]

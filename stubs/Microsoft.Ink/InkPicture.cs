@@ -21,10 +21,6 @@ namespace Microsoft.Ink {
 		public event InkCollectorNewInAirPacketsEventHandler NewInAirPackets;
 		public event InkCollectorGestureEventHandler Gesture;
 
-		public InkPicture() {
-			SetStyle(ControlStyles.Selectable | ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint, true);
-		}
-
 		public Ink Ink { get { return ink; } }
 		public Renderer Renderer { get { return renderer; } }
 		public CollectionMode CollectionMode { get { return collectionMode; } set { collectionMode = value; } }
