@@ -60,8 +60,9 @@ namespace inKrabble.Tests {
 				Assert.NotEqual("00:00:00", w.Label("lblTime1"));
 				Assert.Equal(8, w.Label("lblTime2").Length);
 				// the word just played is outlined in bold, the cells around it are not
-				using (Bitmap shot = new Bitmap(w.Get<InkPicture>("inkPict").Width, w.Get<InkPicture>("inkPict").Height)) {
-					w.Get<InkPicture>("inkPict").DrawToBitmap(shot, new Rectangle(Point.Empty, shot.Size));
+				InkPicture ink = w.Get<InkPicture>("inkPict");
+				using (Bitmap shot = new Bitmap(ink.Width, ink.Height)) {
+					ink.DrawToBitmap(shot, new Rectangle(Point.Empty, shot.Size));
 					Rectangle cat = Rectangle.Union(w.Board.Cell(7, 6), w.Board.Cell(7, 8));
 					Assert.Equal(Color.Red.ToArgb(), shot.GetPixel(cat.X + 40, cat.Y).ToArgb());
 					Assert.Equal(Color.Red.ToArgb(), shot.GetPixel(cat.Right, cat.Y + 15).ToArgb());

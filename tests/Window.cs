@@ -105,21 +105,19 @@ namespace inKrabble.Tests {
 		public void Write(char ch, int row, int col) {
 			Point p = Centre(row, col);
 			Pen("OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, p.X, p.Y, 0));
-			Says(delegate { Pen("OnKeyPress", new KeyPressEventArgs(ch)); });
+			Pen("OnKeyPress", new KeyPressEventArgs(ch));
 		}
 
 		// a left-button press, moved along the points and released: a tap, or a scratch-out
-		public string Drag(params Point[] points) {
-			return Says(delegate {
-				Pen("OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, points[0].X, points[0].Y, 0));
-				foreach (Point p in points) Pen("OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, p.X, p.Y, 0));
-				Pen("OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, points[points.Length-1].X, points[points.Length-1].Y, 0));
-			});
+		public void Drag(params Point[] points) {
+			Pen("OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, points[0].X, points[0].Y, 0));
+			foreach (Point p in points) Pen("OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, p.X, p.Y, 0));
+			Pen("OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, points[points.Length-1].X, points[points.Length-1].Y, 0));
 		}
 
 		// back and forth over a rectangle
-		public string Scratch(Rectangle r) {
-			return Drag(new Point(r.Left + 2, r.Top + 2), new Point(r.Right - 2, r.Bottom - 2), new Point(r.Left + 2, r.Bottom - 2), new Point(r.Right - 2, r.Top + 2));
+		public void Scratch(Rectangle r) {
+			Drag(new Point(r.Left + 2, r.Top + 2), new Point(r.Right - 2, r.Bottom - 2), new Point(r.Left + 2, r.Bottom - 2), new Point(r.Right - 2, r.Top + 2));
 		}
 
 		void Pen(string handler, EventArgs e) {
@@ -127,14 +125,12 @@ namespace inKrabble.Tests {
 		}
 
 		// the message loop runs for a while, as it does while the user waits
-		public static string Wait(int ms) {
-			return Says(delegate {
-				DateTime end = DateTime.Now.AddMilliseconds(ms);
-				while (DateTime.Now < end) {
-					Application.DoEvents();
-					Thread.Sleep(20);
-				}
-			});
+		public static void Wait(int ms) {
+			DateTime end = DateTime.Now.AddMilliseconds(ms);
+			while (DateTime.Now < end) {
+				Application.DoEvents();
+				Thread.Sleep(20);
+			}
 		}
 
 		public void Dispose() {
