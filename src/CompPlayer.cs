@@ -154,14 +154,14 @@ namespace inKrabble
 			bool skip = false;
 			char put = ' ';
 
-			if (! board.CanPut (row, col))
+			if (board.Inside (row, col) && ! board.CanPut (row, col))
 			{
 				skip = true;
 				put = board.Cells [row, col];
 			}
 			
 			// A move counts only after placing a tile, at a word end, with the current cell empty
-			// so the word does not run on into a filled one.
+			// or past the edge so the word does not run on into a filled one.
 			if (trialpieces.Count > 0
 				&& node.EndWord && ! skip
 				&& game.ValidatePlay ((TrialPiece[]) 
@@ -192,21 +192,22 @@ namespace inKrabble
 					}
 				}
 			}
+			if (! board.Inside (row, col))
+				return;
 			// One p2 serves every letter tried at this cell; it is taken back out of trialpieces
 			// before the next letter.
 			TrialPiece p2 = new TrialPiece ();
-			for (int i = 0; i < handpieces.Length; i ++)
+			// A filled cell's letter is passed once, with no rack tile.
+			for (int i = 0; i < (skip ? 1 : handpieces.Length); i ++)
 			{
-				if (skip && ! (skip && put == handpieces[i].character))
-					continue;
-				
-				if (marked[i])
+				if (! skip && marked[i])
 					continue;
 				
 				// Stops the same rack tile being used twice in one word; cleared again after the
 				// branch.
-				marked[i] = true;
-				char c = handpieces[i].character;
+				if (! skip)
+					marked[i] = true;
+				char c = skip ? put : handpieces[i].character;
 
                 SearchTree n = node.GoNextBranch(c, true);
 
@@ -223,13 +224,11 @@ namespace inKrabble
 
 					if (dir == Direction.Horizontal)
 					{
-						if (board.Inside (row, col + 1))
-							BruteForce (row, col + 1, dir, n);
+						BruteForce (row, col + 1, dir, n);
 					}
 					else
 					{
-						if (board.Inside (row + 1, col))
-							BruteForce (row + 1, col, dir, n);
+						BruteForce (row + 1, col, dir, n);
 					}
 
 					// recover it back
@@ -240,7 +239,8 @@ namespace inKrabble
 					}
 				}
 				
-				marked[i] = false;
+				if (! skip)
+					marked[i] = false;
 			}
 		}
 

@@ -160,6 +160,15 @@ namespace inKrabble.Tests {
 				Assert.True(w.Computer.TotalScore > 0);
 				Assert.Equal(letters, w.Computer.TotalScore);
 			}
+			// later, its word runs through letters on the board that its rack lacks, up to the edge
+			using (Window w = Window.HumanFirst()) {
+				Window.Rack(w.Human, "example");
+				Window.Rack(w.Computer, "szzzzzz");
+				w.Place(7, 7, "example", true);
+				w.Click("butPlay");
+				Assert.Equal(".......examples", w.Row(7));
+				Assert.Equal(19, w.Computer.TotalScore);
+			}
 		}
 	}
 }
