@@ -275,6 +275,7 @@ namespace inKrabble{
 		/// letter for the old cell.
 		/// </summary>
 		private void inkPict_NewInAirPackets(object sender, Microsoft.Ink.InkCollectorNewInAirPacketsEventArgs e){
+			if( inkPict.Ink.Strokes.Count == 0 ){return;}
 			Stroke lastStroke = inkPict.Ink.Strokes[inkPict.Ink.Strokes.Count-1];
 			int row = -1;
 			int col = -1;

@@ -1,7 +1,7 @@
 // Stand-in for Microsoft.Ink's InkPicture: there is no pen, so the keyboard and the mouse write.
 // A letter key typed with the pointer over the control is that letter written where the pointer
 // is. A left-button press that hardly moves is a tap, a longer drag a scratch-out; mouse strokes
-// are never kept as ink.
+// are never kept as ink. The pointer moving with no button down is the pen in the air.
 using System;
 using System.Collections;
 using System.Drawing;
@@ -44,6 +44,7 @@ namespace Microsoft.Ink {
 		protected override void OnMouseMove(MouseEventArgs e) {
 			pointer = e.Location;
 			if (drag != null) drag.Add(e.Location);
+			else if (NewInAirPackets != null) NewInAirPackets(this, new InkCollectorNewInAirPacketsEventArgs());
 			base.OnMouseMove(e);
 		}
 
