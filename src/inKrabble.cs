@@ -44,6 +44,7 @@ namespace inKrabble{
 		private Label lblPiecesLeft;
 		private MenuItem menuHelpAbout;
 		private System.Timers.Timer timer2;
+		private Graphics graph = null;
 
 		private Recognizer reco = null;
 		private RecognizerContext rc = null;
@@ -171,7 +172,9 @@ namespace inKrabble{
 		}
 		private void inkPict_Paint(object sender, System.Windows.Forms.PaintEventArgs e){
 			Graphics g = e.Graphics;
-			Graphics graph = inkPict.CreateGraphics();
+			// The last paint's Graphics, held by the board and the players till now, is released.
+			if( graph != null ){ graph.Dispose(); }
+			graph = inkPict.CreateGraphics();
 			game.Board.SetGraphics(graph);
 			for( int i=0;i<game.Players.Length;i++){
 				game.Players[i].SetGraphics(graph);
@@ -248,9 +251,11 @@ namespace inKrabble{
 		private void InitRecognition(){
 			Recognizers recos = new Recognizers();
 			int count = recos.Count;
-			// With no recognizer, reco stays null and CreateRecognizerContext below throws.
+			// With no recognizer the application cannot run, so the window closes.
 			if( count == 0 ){
 				MessageBox.Show("There are no handwriting recognizers installed.\nYou need to have at least one in order to run this application.",this.Text);
+				this.BeginInvoke(new MethodInvoker(this.Close));
+				return;
 			}else{
 				reco = recos[0];
 			}
@@ -356,7 +361,9 @@ namespace inKrabble{
 						Point hp = e.Strokes[0].GetPoint(0);
 						// Converts the stroke's first point from ink space to pixels so it matches
 						// the board's pixel geometry.
-						inkPict.Renderer.InkSpaceToPixel(this.CreateGraphics(),ref hp);
+						using( Graphics fg = this.CreateGraphics() ){
+							inkPict.Renderer.InkSpaceToPixel(fg,ref hp);
+						}
 						game.Board.HitTest(hp,ref rrow,ref rcol);
 						if( rrow<0 || rcol<0 ){
 							int i=-100;
