@@ -83,7 +83,7 @@ namespace inKrabble {
 		}
 
 		// a letter of an earlier move next to (r, c)
-		public bool HasFillledAdjacent(int r, int c) {
+		public bool HasFilledAdjacent(int r, int c) {
 			return Played(r-1, c) || Played(r+1, c) || Played(r, c-1) || Played(r, c+1);
 		}
 

@@ -119,7 +119,7 @@ namespace inKrabble
 				// stopping at the edge.
 				for (int i = 0; i < 7; i ++)
 				{
-					if (board.HasFillledAdjacent (x, y))
+					if (board.HasFilledAdjacent (x, y))
 						return true;
 					y ++;
 
@@ -138,7 +138,7 @@ namespace inKrabble
 				int x = row, y = col;
 				for (int i = 0; i < 7; i ++)
 				{
-					if (board.HasFillledAdjacent (x, y))
+					if (board.HasFilledAdjacent (x, y))
 						return true;
 					x ++;
 					if (! board.Inside (x, y))

@@ -98,7 +98,7 @@ namespace inKrabble {
 				if (!isFirstMove) { // this isn't the first move, then the new pieces need to connect to existing pieces
 					bool flag = false;
 					for (int i=0; i<pieces.Length; i++) {
-						if (board.HasFillledAdjacent(pieces[i].row, pieces[i].col)) {
+						if (board.HasFilledAdjacent(pieces[i].row, pieces[i].col)) {
 							flag = true;
 							break;
 						}
