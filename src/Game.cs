@@ -135,14 +135,14 @@ namespace inKrabble {
 
 				for (i=0; i<pieces.Length; i++) {
 					int tempstartcol;
-					int tempendcol;
+					int tempstartrow;
 					
 					tempstartcol = pieces[i].col;
-					tempendcol = board.ExtendUpward(pieces[i].row, tempstartcol);
+					tempstartrow = board.ExtendUpward(pieces[i].row, tempstartcol);
 					endrow = board.ExtendDownward(pieces[i].row, tempstartcol);
 					
-					if (endrow>tempendcol) { // not an empty vertical line, so we have a new word
-						word=board.ExtractWord(tempendcol, tempstartcol, endrow, tempstartcol);
+					if (endrow>tempstartrow) { // not an empty vertical line, so we have a new word
+						word=board.ExtractWord(tempstartrow, tempstartcol, endrow, tempstartcol);
 						if (!dictionary.FindWord(word)) throw new Exception("Word not found " + word.ToUpper() + ".");
 					}
 				}
@@ -193,13 +193,13 @@ namespace inKrabble {
 				if (players[currentplayer].GetPlayerType() == PlayerType.Computer) CancelMove();
 				return false;
 			}
-		} // ValidatePlayPiece
+		} // ValidatePlay
 
 		public bool AttemptPlay(char ch, int i, int j) {
-			int temp = players[currentplayer].LookForPiece(ch);
-			if ((temp>-1) && (this.Board.CanPut(i, j))) {
+			int pieceindex = players[currentplayer].LookForPiece(ch);
+			if ((pieceindex>-1) && (this.Board.CanPut(i, j))) {
 				board.PutCharToCell(i, j, ch, true);
-				players[currentplayer].AttemptPlay(temp, i, j);
+				players[currentplayer].AttemptPlay(pieceindex, i, j);
 				// refreash the player's pieces
 				players[currentplayer].DisplayPlayerPieces(null);
 				return true;
@@ -222,13 +222,11 @@ namespace inKrabble {
 			
 			
 			TrialPiece[] temppieces;
-			TrialPiece[] playerpieces;
 			bool validate = true;
 			int i;
 			int score=0;
 			
-			playerpieces = this.players[currentplayer].GetTrialPieces();
-			temppieces = playerpieces;
+			temppieces = this.players[currentplayer].GetTrialPieces();
 			if (temppieces.Length==0) validate=false; // no new pieces
 
 			if (players[currentplayer].GetPlayerType() == PlayerType.Computer) { // the computer will return the pieces sorted
@@ -328,8 +326,7 @@ namespace inKrabble {
 		}
 		
 		public void CancelMove(int r, int c) {
-			if (this.players[currentplayer].GetPlayerType() == PlayerType.Human) board.RemoveAttempt(r, c);
-				else board.RemoveAttempt(r, c);
+			board.RemoveAttempt(r, c);
 			if (this.players[currentplayer].GetPlayerType() == PlayerType.Human) players[currentplayer].RemoveAttempt(r, c);
 			if (this.players[currentplayer].GetPlayerType() == PlayerType.Human) players[currentplayer].DisplayPlayerPieces(null);
 		}
@@ -393,14 +390,14 @@ namespace inKrabble {
 
 				for (int i=0; i<pieces.Length; i++) {
 					int tempstartcol;
-					int tempendcol;
+					int tempstartrow;
 					
 					tempstartcol = pieces[i].col;
-					tempendcol = board.ExtendUpward(pieces[i].row, tempstartcol);
+					tempstartrow = board.ExtendUpward(pieces[i].row, tempstartcol);
 					endrow = board.ExtendDownward(pieces[i].row, tempstartcol);
 					
-					if (endrow>tempendcol) { // not an empty vertical line, so we have a new word
-						score+=this.Board.CalculateWordScore(tempendcol, tempstartcol, endrow, tempstartcol);
+					if (endrow>tempstartrow) { // not an empty vertical line, so we have a new word
+						score+=this.Board.CalculateWordScore(tempstartrow, tempstartcol, endrow, tempstartcol);
 					}
 				}
 			} else { // vertical
