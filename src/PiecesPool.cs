@@ -46,9 +46,9 @@ namespace inKrabble{
 		public char[] GetNextPieces(int number){
 			// Limited to the tiles left: asking for 7 with 3 left returns 3 characters, so callers
 			// must read the array length.
-			int seat = (number<pool.Count)?number:pool.Count;
-			char[] chs = new char[seat];
-			for(int i=0; i<seat; i++){
+			int count = (number<pool.Count)?number:pool.Count;
+			char[] chs = new char[count];
+			for(int i=0; i<count; i++){
 				chs[i] = this.GetNextPiece();
 			}
 			return chs;

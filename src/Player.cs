@@ -245,8 +245,7 @@ namespace inKrabble
 					temp.Add(i);
 			}
 
-			Array array = temp.ToArray(typeof(int));
-			return (int[])array; 
+			return (int[]) temp.ToArray(typeof(int));
 		}
 
 		/// <summary>
@@ -275,8 +274,8 @@ namespace inKrabble
 				g = this.graphics;
 			}
 
-			int h = this.playery;
-			int w = this.playerx ;
+			int y = this.playery;
+			int x = this.playerx ;
 
 			int index;
 			foreach (TrialPiece p in pieces)
@@ -289,7 +288,7 @@ namespace inKrabble
 				
 					if (!p.Used)
 					{
-						g.DrawImageUnscaled(game.Board.Images[index], w, h);
+						g.DrawImageUnscaled(game.Board.Images[index], x, y);
 					}
 					else
 					{
@@ -316,7 +315,7 @@ namespace inKrabble
 							h1 =  game.Board.Images[index].Height;
 					
 						g.DrawImage(game.Board.Images[index], 
-							new Rectangle (w, h, w1, h1), 
+							new Rectangle (x, y, w1, h1), 
 							0, 0, w1, h1, 
 							GraphicsUnit.Pixel, imgAttributes);
 						imgAttributes.Dispose();
@@ -325,7 +324,7 @@ namespace inKrabble
 
 					
 					// Advances even for placed tiles, so every tile keeps its slot.
-					w = w + game.Board.CellWidth ;
+					x = x + game.Board.CellWidth ;
 				
 				}
 				else if(this.GetPlayerType() == PlayerType.Computer)
@@ -335,7 +334,7 @@ namespace inKrabble
 				
 					if (!p.Used)
 					{
-						g.DrawImageUnscaled(game.Board.Images[index], w, h);
+						g.DrawImageUnscaled(game.Board.Images[index], x, y);
 					}
 					else
 					{
@@ -360,13 +359,13 @@ namespace inKrabble
 								h1 =  game.Board.Images[index].Height;
 					
 							g.DrawImage(game.Board.Images[index], 
-								new Rectangle (w, h, w1, h1), 
+								new Rectangle (x, y, w1, h1), 
 								0, 0, w1, h1, 
 								GraphicsUnit.Pixel, imgAttributes);
 							imgAttributes.Dispose();
 					}
 				
-					w = w + game.Board.CellWidth ;				
+					x = x + game.Board.CellWidth ;				
 
 				}
 				

@@ -38,7 +38,7 @@ namespace inKrabble
 		/// </summary>
 		public SearchTree GoNextBranch (char ch, bool searchOnly)
 		{
-			int i = (int) (ch - 'a');
+			int i = ch - 'a';
 			if (branches [i] != null)
 			{
 				return branches [i];
