@@ -49,8 +49,6 @@ namespace inKrabble
 			marked = new bool[handpieces.Length];
 			besttrial = null;
 
-			// do the calculation here!
-
 			currentrow = 0;
 			while (currentrow < 15)
 			{

@@ -103,9 +103,8 @@ namespace inKrabble{
 				}
 				else if(game.Players[i].GetPlayerType()==PlayerType.Computer){
 					game.Players[i].PlayerPieceX=game.Board.Left+4*game.Board.CellWidth;
-					// The computer rack sits 31 pixels above the board top, which is one cell
-					// height.
-					game.Players[i].PlayerPieceY=game.Board.Top-31;
+					// The computer rack sits one cell height above the board top.
+					game.Players[i].PlayerPieceY=game.Board.Top-game.Board.CellHeight;
 				}
 			}	
 			game.UpdatePlayerStatus+=new UpdateStatus(UpdatePlayerStatus);
